@@ -487,7 +487,7 @@ namespace ixbeTra
             // Review always opens the main practice window, whatever mode was chosen before.
             open = "mainWindow";
             openWindow();
-            this.Close();
+            this.Visibility = System.Windows.Visibility.Hidden;
         }
 
         /// <summary>
