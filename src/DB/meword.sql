@@ -1,0 +1,75 @@
+-- Schema and sample words of DB/meword. Build it with: sqlite3 src/DB/meword < src/DB/meword.sql
+-- An apostrophe in a word is stored as ^, which the selection window turns back into '.
+create table range(rangeId INTEGER PRIMARY KEY, range TEXT);
+create table word(wordId INTEGER PRIMARY KEY, word TEXT, range INTEGER, lesson INTEGER);
+create table wordMean(fk_wordId INTEGER, mean TEXT, fk_typeId INTEGER);
+create table wordType(typeId INTEGER PRIMARY KEY, typeName TEXT);
+create table userInfo(userId TEXT PRIMARY KEY, saveDate TEXT, disableWordId TEXT, enableWordId TEXT, examScord REAL);
+create table disableword(id INTEGER PRIMARY KEY, wordIds TEXT, createDate TEXT);
+
+insert into range values(1, '新概念英语一册');
+insert into range values(2, '新概念英语二册');
+insert into range values(3, '新概念英语三册');
+insert into range values(4, '新概念英语四册');
+
+insert into wordType values(1, 'n.');
+insert into wordType values(2, 'v.');
+insert into wordType values(3, 'pron.');
+insert into wordType values(4, 'adj.');
+insert into wordType values(5, 'adv.');
+insert into wordType values(6, 'int.');
+insert into wordType values(7, 'num.');
+
+insert into word values(1, 'excuse', 1, 1);
+insert into word values(2, 'me', 1, 1);
+insert into word values(3, 'yes', 1, 1);
+insert into word values(4, 'is', 1, 1);
+insert into word values(5, 'this', 1, 1);
+insert into word values(6, 'your', 1, 1);
+insert into word values(7, 'handbag', 1, 1);
+insert into word values(8, 'pardon', 1, 1);
+insert into word values(9, 'it', 1, 1);
+insert into word values(10, 'umbrella', 1, 3);
+insert into word values(11, 'please', 1, 3);
+insert into word values(12, 'here', 1, 3);
+insert into word values(13, 'my', 1, 3);
+insert into word values(14, 'ticket', 1, 3);
+insert into word values(15, 'number', 1, 3);
+insert into word values(16, 'five', 1, 3);
+insert into word values(17, 'sorry', 1, 3);
+insert into word values(18, 'sir', 1, 3);
+insert into word values(19, 'cloakroom', 1, 3);
+insert into word values(20, 'private', 2, 1);
+insert into word values(21, 'conversation', 2, 1);
+insert into word values(22, 'theatre', 2, 1);
+insert into word values(23, 'seat', 2, 1);
+insert into word values(24, 'angry', 2, 1);
+insert into word values(25, 'attention', 2, 1);
+insert into word values(26, 'rudely', 2, 1);
+
+insert into wordMean values(1, '原谅', 2);
+insert into wordMean values(2, '我', 3);
+insert into wordMean values(3, '是的', 5);
+insert into wordMean values(4, '是', 2);
+insert into wordMean values(5, '这', 3);
+insert into wordMean values(6, '你的，你们的', 3);
+insert into wordMean values(7, '手提包', 1);
+insert into wordMean values(8, '请再说一遍', 6);
+insert into wordMean values(9, '它', 3);
+insert into wordMean values(10, '伞', 1);
+insert into wordMean values(11, '请', 6);
+insert into wordMean values(12, '这里', 5);
+insert into wordMean values(13, '我的', 3);
+insert into wordMean values(14, '票', 1);
+insert into wordMean values(15, '号码', 1);
+insert into wordMean values(16, '五', 7);
+insert into wordMean values(17, '对不起的', 4);
+insert into wordMean values(18, '先生', 1);
+insert into wordMean values(19, '衣帽存放处', 1);
+insert into wordMean values(20, '私人的', 4);
+insert into wordMean values(21, '谈话', 1);
+insert into wordMean values(22, '剧场', 1);
+insert into wordMean values(23, '座位', 1);
+insert into wordMean values(24, '生气的', 4);
+insert into wordMean values(25, '注意', 1);
+insert into wordMean values(26, '无礼地', 5);
