@@ -36,7 +36,8 @@ namespace ixbeTra
             // Closes every MCI device opened by this process, so that the alias "media" is free to
             // open again. All instances share that one alias, so only one sound plays at a time.
             mciSendString("close all", "", 0, 0);
-            mciSendString("open " + FilePath + " alias media", "", 0, 0);
+            // The path is quoted, so a space in it does not end it.
+            mciSendString("open \"" + FilePath + "\" alias media", "", 0, 0);
             // Without a wait flag, play returns at once and the sound goes on in the background.
             mciSendString("play media", "", 0, 2);
         }
@@ -47,7 +48,7 @@ namespace ixbeTra
         public void PlayRepeat()
         {
             mciSendString("close all", "", 0, 0);
-            mciSendString("open " + FilePath + " alias media", "", 0, 0);
+            mciSendString("open \"" + FilePath + "\" alias media", "", 0, 0);
             mciSendString("setaudio media volume to 100", "", 0, 0);
             // Repeat keeps playing until Pause or Stop is called, or another Play closes the
             // device.
