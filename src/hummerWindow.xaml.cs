@@ -506,9 +506,9 @@ namespace ixbeTra
             StreamResourceInfo sri = Application.GetResourceStream(new Uri("Images/hammer/hammer2.cur", UriKind.Relative));
             Cursor cur = new Cursor(sri.Stream);
             this.Cursor = cur;
-            // The point is taken relative to the clicked element but hit-tested in caGameArea
-            // coordinates, shifted by 15,5. A hit on bare canvas is ignored.
-            Point p = Mouse.GetPosition(e.Source as FrameworkElement);
+            // The point is taken in caGameArea coordinates, where it is hit-tested, shifted by
+            // 15,5. A hit on bare canvas is ignored.
+            Point p = Mouse.GetPosition(caGameArea);
             p.X += 15;
             p.Y += 5;
             IInputElement ie = caGameArea.InputHitTest(p);
