@@ -131,6 +131,8 @@ namespace ixbeTra
             //数据检测
             if (!checkEmpty())
                 return;
+            // The search always takes the chosen range and lessons, even after a saved record.
+            selectType = "";
             //数据加载。返回false说明没有加载到单词，范围没有选择
             if (loadData())
             {
@@ -283,8 +285,8 @@ namespace ixbeTra
         /// <param name="e">系统参数</param>
         private void pbBtbAddSave_MouseUp(object sender, MouseButtonEventArgs e)
         {
-            // Switches loadData to the saved-word query. The value stays set on this window
-            // afterwards.
+            // Switches loadData to the saved-word query, until the search button switches it
+            // back.
             selectType = "loadSave";
             loadData();
             openWindow();
