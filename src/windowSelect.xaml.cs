@@ -285,6 +285,12 @@ namespace ixbeTra
         /// <param name="e">系统参数</param>
         private void pbBtbAddSave_MouseUp(object sender, MouseButtonEventArgs e)
         {
+            // With no saved record there are no saved ids to load.
+            if (comboxUser.SelectedItem == null)
+            {
+                MessageBox.Show("还没有保存的记录", "温馨提示");
+                return;
+            }
             // Switches loadData to the saved-word query, until the search button switches it
             // back.
             selectType = "loadSave";
