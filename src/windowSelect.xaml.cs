@@ -294,9 +294,12 @@ namespace ixbeTra
             // Switches loadData to the saved-word query, until the search button switches it
             // back.
             selectType = "loadSave";
-            loadData();
-            openWindow();
-            this.Visibility = System.Windows.Visibility.Collapsed;
+            // As with the search, the practice window opens only when words were loaded.
+            if (loadData())
+            {
+                openWindow();
+                this.Visibility = System.Windows.Visibility.Collapsed;
+            }
         }
         /// <summary>
         /// 切换操作
