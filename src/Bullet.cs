@@ -150,7 +150,7 @@ namespace ixbeTra
                             // The spoken file sits under a folder named after the word's first
                             // letter, so "cat" gives "voice/c/cat.mp3". The path must be set
                             // before timerPlayLate fires, because the delayed playback reads it.
-                            CorpseData.wordPath = "voice/" + eng[0] + "/" + eng + ".mp3"; 
+                            wordPath = "voice/" + eng[0] + "/" + eng + ".mp3"; 
                             target.IsSpelled = true;
                             target.IsDisposed = true;
                             target.Dispose();
@@ -186,6 +186,10 @@ namespace ixbeTra
 
 
         private int time = 0;
+        /// <summary>
+        /// This bullet's own voice file, so another bullet's hit cannot replace it before it plays.
+        /// </summary>
+        private string wordPath = "";
         private System.Timers.Timer  timerPlayLate = new System.Timers.Timer();
         private void timerPlayLate_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
@@ -193,7 +197,7 @@ namespace ixbeTra
             // timer is stopped after one tick, so the voice plays once, about 200 ms after the
             // blast.
             this.Dispatcher.Invoke(new Action(()=>{
-                CorpseData.playEnglishVoice();
+                CorpseData.playVoiceOnly(wordPath);
                 timerPlayLate.Stop();
             }),new object[0]);
         }
