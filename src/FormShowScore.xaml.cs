@@ -20,8 +20,8 @@ namespace ixbeTra
             InitializeComponent();
             
             
-            // Elapsed fires on a pool thread every 3 s and keeps repeating, hiding the praise and
-            // consolation overlays shortly after they appear.
+            // Elapsed fires on a pool thread every 3 s and keeps repeating until the window
+            // closes, hiding the praise and consolation overlays shortly after they appear.
             timerShow.Interval = 3000;
             timerShow.Enabled = true;
             timerShow.Elapsed += new System.Timers.ElapsedEventHandler(timerShow_Elapsed);
@@ -183,6 +183,8 @@ namespace ixbeTra
 
         private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
+            // The overlay timer repeats, so it is released with the window.
+            timerShow.Dispose();
             // Every close, whether from Continue, Back or the title bar, writes one disableword
             // row with the comma-joined ids and today's date. An empty forgotten list writes
             // nothing.
