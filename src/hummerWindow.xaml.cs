@@ -277,6 +277,9 @@ namespace ixbeTra
         /// </summary>
         private void killCorpse(Corpse cor)
         {
+            // A word still waiting for its voice plays now, before its path is replaced.
+            if (this.timerPlayLate.Enabled)
+                CorpseData.playEnglishVoice();
             CorpseData.wordPath = "voice/" + cor.WordInfo.WordEnglish[0] + "/" + cor.WordInfo.WordEnglish + ".mp3";
             CorpseData.corpseList.Remove(cor);
             this.panTool.Children.Remove(this.hammer);
@@ -284,6 +287,8 @@ namespace ixbeTra
             cor.IsSpelled = true;
             cor.Dispose();
             CorpseData.spPlayMusic("music/hammer.wav");
+            // Stop first, so the 300 ms start again from this kill.
+            this.timerPlayLate.Stop();
             this.timerPlayLate.Start();
         }
         /// <summary>
