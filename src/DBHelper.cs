@@ -83,9 +83,9 @@ namespace ixbeTra
             try
             {
                 SQLiteCommand cmd = new SQLiteCommand(sql, conn);
-                foreach (SQLiteParameter ab in para)
+                foreach (SQLiteParameter parameter in para)
                 {
-                    cmd.Parameters.Add(ab);
+                    cmd.Parameters.Add(parameter);
                 }
                 conn.Open();
                 id =Convert.ToInt32(cmd.ExecuteScalar());
@@ -109,9 +109,9 @@ namespace ixbeTra
                 try
                 {
                     conn.Open();
-                    foreach (SQLiteParameter ab in para)
+                    foreach (SQLiteParameter parameter in para)
                     {
-                        cmd.Parameters.Add(ab);
+                        cmd.Parameters.Add(parameter);
                     }
                     int rows = 0;
                     // The check is case-sensitive and matches "insert" anywhere in the text.
