@@ -72,7 +72,7 @@ namespace ixbeTra
             Corpse corpse = new Corpse(this.caGameArea, wordTemp, CorpseData.getCropseType());
             corpse.ToLeft = 0;
             corpse.Left = this.Width;
-            corpse.SetValue(Canvas.LeftProperty, (double)corpse.Left);
+            corpse.SetValue(Canvas.LeftProperty, corpse.Left);
             corpse.Top = 40 * (random.Next(10)) + 90;
             corpse.SetValue(Canvas.TopProperty, corpse.Top);
             this.caGameArea.Children.Add(corpse);

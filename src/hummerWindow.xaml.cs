@@ -135,7 +135,7 @@ namespace ixbeTra
                 wordLabelMoveList.Add(labelWord);
                 panTool.Children.Add(labelWord);
                 // Each tile starts at the window's right edge (1024) and slides in.
-                labelWord.SetValue(Canvas.LeftProperty, (double)this.Width);
+                labelWord.SetValue(Canvas.LeftProperty, this.Width);
             }
             this.timerLabelMove.Start();
             // The next batch lays out from x 4.
@@ -228,7 +228,7 @@ namespace ixbeTra
                 Corpse corpse = new Corpse(this.caGameArea, wordTemp, CorpseData.getCropseType());
                 corpse.ToLeft = 0;
                 corpse.Left = this.Width;
-                corpse.SetValue(Canvas.LeftProperty, (double)corpse.Left);
+                corpse.SetValue(Canvas.LeftProperty, corpse.Left);
                 corpse.Top = 40 * (random.Next(10)) + 90;
                 corpse.SetValue(Canvas.TopProperty, corpse.Top);
                 this.caGameArea.Children.Add(corpse);
