@@ -199,7 +199,7 @@ namespace ixbeTra
             this.Dispatcher.Invoke(new Action(()=>{
                 CorpseData.playVoiceOnly(wordPath);
                 timerPlayLate.Stop();
-            }),new object[0]);
+            }));
         }
 
         private void bulletTimer_Tick(object sender, EventArgs e)
